@@ -35,19 +35,19 @@ public static class Program
     {
         SceneManager.LoadScene(buildIndex);
         int first = objects.Count;
-        Make("Music", null).AddComponent<MusicManager>().gameObject.AddComponent<AudioSource>();
-        GameObject sound = Make("Sound", null);
+        Make("Music").AddComponent<MusicManager>().gameObject.AddComponent<AudioSource>();
+        GameObject sound = Make("Sound");
         sound.AddComponent<AudioSource>();
         // A blank placeholder for the click sound.
         sound.AddComponent<SoundManager>().buttonClickClip = new AudioClip { name = "click" };
-        Make("Ads", null).AddComponent<AdsInAppManager>().rateUsURL = "market://details?id=com.example.game";
-        Make("gamemanager", null).AddComponent<gamemanager>();
-        Make("Barrier", null).AddComponent<barrier>();
-        Make("Barrier2", null).AddComponent<barrier2>();
-        Make("Car", null).AddComponent<Collider>().gameObject.tag = "stop";
-        Make("Rock", null).AddComponent<Collider>();
-        Make("RatingManager", null).AddComponent<RatingManager>();
-        Make("Complete", null).AddComponent<complete>();
+        Make("Ads").AddComponent<AdsInAppManager>().rateUsURL = "market://details?id=com.example.game";
+        Make("gamemanager").AddComponent<gamemanager>();
+        Make("Barrier").AddComponent<barrier>();
+        Make("Barrier2").AddComponent<barrier2>();
+        Make("Car").AddComponent<Collider>().gameObject.tag = "stop";
+        Make("Rock").AddComponent<Collider>();
+        Make("RatingManager").AddComponent<RatingManager>();
+        Make("Complete").AddComponent<complete>();
         foreach (GameObject obj in objects.Skip(first).ToList())
         {
             obj.SendMessage("Awake");
@@ -91,7 +91,7 @@ public static class Program
         return objects.LastOrDefault(o => o && o.name == name) ?? throw new ArgumentException("no object named " + name);
     }
 
-    static GameObject Make(string name, GameObject parent)
+    static GameObject Make(string name, GameObject parent = null)
     {
         GameObject obj = new GameObject(name);
         if (parent)
@@ -104,7 +104,7 @@ public static class Program
 
     static GameObject BuildPopupCanvas()
     {
-        GameObject canvas = Make("PopupCanvas", null);
+        GameObject canvas = Make("PopupCanvas");
         PopUpManager popUp = canvas.AddComponent<PopUpManager>();
         GameObject panel = Make("PopUpPanel", canvas);
         panel.SetActive(false);

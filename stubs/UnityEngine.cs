@@ -43,7 +43,6 @@ namespace UnityEngine
             {
                 component.destroyed = true;
             }
-            obj.components.Clear();
         }
 
         public static void DontDestroyOnLoad(GameObject obj)
@@ -95,7 +94,7 @@ namespace UnityEngine
 
         public Transform transform { get; } = new Transform();
 
-        public string tag { get; set; } = "Untagged";
+        public string tag { get; set; }
 
         public bool activeSelf { get; private set; } = true;
 
@@ -283,10 +282,7 @@ namespace UnityEngine.SceneManagement
             }
             active = scene;
             Console.WriteLine("Scene loaded: " + scene.name);
-            if (sceneLoaded != null)
-            {
-                sceneLoaded();
-            }
+            sceneLoaded?.Invoke();
         }
     }
 }
