@@ -91,9 +91,8 @@ public class complete : MonoBehaviour
                 PlayerPrefs.Save();
                 relock();
             }
-            // Both this fade and one below can start, since the environment checks still run after
-            // the level-20 branch.
             Initiate.Fade("selection", Color.black, 3f);
+            return;
         }
 
         if (PlayerPrefs.GetInt("environment") == 1)

@@ -164,6 +164,18 @@ public class GameTests
         Assert.Equal(level, PlayerPrefs.GetInt("grasslevel"));
     }
 
+    [Fact]
+    public void NextAfterTheLastLevelGoesToSelectionOnly()
+    {
+        PlayerPrefs.SetInt("environment", 1);
+        PlayerPrefs.SetInt("grasslevel", 20);
+        PlayerPrefs.SetInt("selected", 20);
+        Program.BuildScene(2);
+        Program.Handle("Complete nextBtn");
+        Assert.EndsWith("Sound played: click\nScene loaded: selection\n", output.ToString());
+        Assert.Equal(20, PlayerPrefs.GetInt("grasslevel"));
+    }
+
     [Theory]
     [InlineData("nextBtn", 0, "0 1")]
     [InlineData("nextBtn", 1, "0 0")]
