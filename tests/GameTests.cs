@@ -152,28 +152,18 @@ public class GameTests
     }
 
     [Theory]
-    [InlineData("nextBtn", "loading", 5)]
-    [InlineData("homeBtn", "loadingstart", 4)]
-    public void ButtonClicksAndLoadsItsScene(string button, string scene, int level)
+    [InlineData("nextBtn", 4, "loading", 5)]
+    [InlineData("homeBtn", 4, "loadingstart", 4)]
+    [InlineData("nextBtn", 20, "selection", 20)] // the last level goes to selection only
+    public void ButtonClicksAndLoadsItsScene(string button, int selected, string scene, int level)
     {
         PlayerPrefs.SetInt("environment", 1);
-        PlayerPrefs.SetInt("grasslevel", 4);
+        PlayerPrefs.SetInt("grasslevel", selected);
+        PlayerPrefs.SetInt("selected", selected);
         Program.BuildScene(2);
         Program.Handle("Complete " + button);
         Assert.EndsWith("Sound played: click\nScene loaded: " + scene + "\n", output.ToString());
         Assert.Equal(level, PlayerPrefs.GetInt("grasslevel"));
-    }
-
-    [Fact]
-    public void NextAfterTheLastLevelGoesToSelectionOnly()
-    {
-        PlayerPrefs.SetInt("environment", 1);
-        PlayerPrefs.SetInt("grasslevel", 20);
-        PlayerPrefs.SetInt("selected", 20);
-        Program.BuildScene(2);
-        Program.Handle("Complete nextBtn");
-        Assert.EndsWith("Sound played: click\nScene loaded: selection\n", output.ToString());
-        Assert.Equal(20, PlayerPrefs.GetInt("grasslevel"));
     }
 
     [Theory]
