@@ -79,13 +79,13 @@ public class complete : MonoBehaviour
         // a time, and resets all levels to locked.
         if (PlayerPrefs.GetInt("selected") == 20)
         {
-            if(PlayerPrefs.GetInt("Elock0") == 0)
+            if(PlayerPrefs.GetInt("environment") == 1)
             {
                 PlayerPrefs.SetInt("Elock1", 0);
                 PlayerPrefs.Save();
                 relock();
             }
-            else if (PlayerPrefs.GetInt("Elock1") == 0)
+            else if (PlayerPrefs.GetInt("environment") == 2)
             {
                 PlayerPrefs.SetInt("Elock2", 0);
                 PlayerPrefs.Save();
@@ -129,13 +129,13 @@ public class complete : MonoBehaviour
         // unlocks the next environment.
         if (PlayerPrefs.GetInt("selected") == 20)
         {
-            if (PlayerPrefs.GetInt("Elock0") == 0)
+            if (PlayerPrefs.GetInt("environment") == 1)
             {
                 PlayerPrefs.SetInt("Elock1", 0);
                 PlayerPrefs.Save();
                 relock();
             }
-            else if (PlayerPrefs.GetInt("Elock1") == 0)
+            else if (PlayerPrefs.GetInt("environment") == 2)
             {
                 PlayerPrefs.SetInt("Elock2", 0);
                 PlayerPrefs.Save();

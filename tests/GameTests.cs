@@ -167,14 +167,15 @@ public class GameTests
     }
 
     [Theory]
-    [InlineData("nextBtn", 0, "0 1")]
-    [InlineData("nextBtn", 1, "0 0")]
-    [InlineData("homeBtn", 0, "0 1")]
-    public void LastLevelUnlocksTheNextEnvironmentAndRelocks(string button, int elock0, string unlocked)
+    [InlineData("nextBtn", 1, "0 1")]
+    [InlineData("nextBtn", 2, "0 0")]
+    [InlineData("homeBtn", 2, "0 0")]
+    public void LastLevelUnlocksTheNextEnvironmentAndRelocks(string button, int environment, string unlocked)
     {
+        PlayerPrefs.SetInt("environment", environment);
         PlayerPrefs.SetInt("selected", 20);
-        PlayerPrefs.SetInt("Elock0", elock0);
-        PlayerPrefs.SetInt("Elock1", 1 - elock0);
+        PlayerPrefs.SetInt("Elock0", 0);
+        PlayerPrefs.SetInt("Elock1", 2 - environment);
         PlayerPrefs.SetInt("Elock2", 1);
         PlayerPrefs.SetInt("level0", 1);
         Program.BuildScene(2);
