@@ -174,7 +174,6 @@ public class GameTests
     {
         PlayerPrefs.SetInt("environment", environment);
         PlayerPrefs.SetInt("selected", 20);
-        PlayerPrefs.SetInt("Elock0", 0);
         PlayerPrefs.SetInt("Elock1", 2 - environment);
         PlayerPrefs.SetInt("Elock2", 1);
         PlayerPrefs.SetInt("level0", 1);
